@@ -18,5 +18,7 @@ fi
 if ! lpstat -p PDF >/dev/null 2>&1; then
 	lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
 fi
+# Letter paper, the forms' size, so that pages print unscaled.
+lpadmin -p PDF -o PageSize=Letter
 lpadmin -d PDF
 mkdir -p ~/PDF
