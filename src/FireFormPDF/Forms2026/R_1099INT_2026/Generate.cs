@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using FireFormInterfaces.Forms2026;
 using iTextSharp.text;
@@ -77,7 +78,7 @@ namespace FireFormPDF.Forms2026.R_1099INT_2026
 			return files;
 		}
 
-		private static void StampDraft(PdfContentByte content, Rectangle size)
+		private static void StampDraft(PdfContentByte content, iTextSharp.text.Rectangle size)
 		{
 			content.SaveState();
 			content.SetGState(new PdfGState { FillOpacity = 0.3f });
@@ -91,19 +92,38 @@ namespace FireFormPDF.Forms2026.R_1099INT_2026
 
 		private static void Write(string path, List<byte[]> pages)
 		{
+			WritePages(path, pages.ConvertAll(p => new PdfReader(p)), PointF.Empty, SizeF.Empty);
+		}
+
+		/// <summary>
+		/// Writes every page of the readers to one file, each moved so that its top left corner
+		/// lands at the offset (points, X right, Y down) and scaled so that it grows by the size
+		/// offset. The readers are closed.
+		/// </summary>
+		internal static void WritePages(string path, List<PdfReader> readers, PointF offset, SizeF sizeOffset)
+		{
 			using (var file = new FileStream(path, FileMode.Create))
 			{
 				var document = new Document();
-				var copy = new PdfCopy(document, file);
-				document.Open();
-				foreach (var page in pages)
+				var writer = PdfWriter.GetInstance(document, file);
+				foreach (var reader in readers)
 				{
-					var reader = new PdfReader(page);
 					for (int i = 1; i <= reader.NumberOfPages; i++)
 					{
-						copy.AddPage(copy.GetImportedPage(reader, i));
+						var size = reader.GetPageSize(i);
+						document.SetPageSize(size);
+						if (!document.IsOpen())
+						{
+							document.Open();
+						}
+						document.NewPage();
+						float scaleX = (size.Width + sizeOffset.Width) / size.Width;
+						float scaleY = (size.Height + sizeOffset.Height) / size.Height;
+						// PDF's Y axis points up, so the top edge is at the page's height.
+						writer.DirectContent.AddTemplate(writer.GetImportedPage(reader, i), scaleX, 0, 0, scaleY,
+							offset.X, size.Height - offset.Y - scaleY * size.Height);
 					}
-					copy.FreeReader(reader);
+					writer.FreeReader(reader);
 					reader.Close();
 				}
 				document.Close();

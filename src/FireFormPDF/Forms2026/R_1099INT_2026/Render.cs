@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using iTextSharp.text;
 using iTextSharp.text.pdf;
 
 namespace FireFormPDF.Forms2026.R_1099INT_2026
@@ -38,7 +37,7 @@ namespace FireFormPDF.Forms2026.R_1099INT_2026
 					string fitted = Path.GetTempFileName();
 					try
 					{
-						Fit(file, fitted);
+						Generate.WritePages(fitted, new List<PdfReader> { new PdfReader(file) }, _prePrintedOffset, _prePrintedSizeOffset);
 						Lp(fitted);
 					}
 					finally
@@ -51,33 +50,6 @@ namespace FireFormPDF.Forms2026.R_1099INT_2026
 			{
 				_files.ForEach(File.Delete);
 			}
-		}
-
-		private void Fit(string source, string target)
-		{
-			var reader = new PdfReader(source);
-			using (var output = new FileStream(target, FileMode.Create))
-			{
-				var document = new Document();
-				var writer = PdfWriter.GetInstance(document, output);
-				for (int i = 1; i <= reader.NumberOfPages; i++)
-				{
-					var size = reader.GetPageSize(i);
-					document.SetPageSize(size);
-					if (i == 1)
-					{
-						document.Open();
-					}
-					document.NewPage();
-					float scaleX = (size.Width + _prePrintedSizeOffset.Width) / size.Width;
-					float scaleY = (size.Height + _prePrintedSizeOffset.Height) / size.Height;
-					// The top left corner goes to the offset; PDF's Y axis points up.
-					writer.DirectContent.AddTemplate(writer.GetImportedPage(reader, i), scaleX, 0, 0, scaleY,
-						_prePrintedOffset.X, size.Height - _prePrintedOffset.Y - scaleY * size.Height);
-				}
-				document.Close();
-			}
-			reader.Close();
 		}
 
 		private static void Lp(string file)
