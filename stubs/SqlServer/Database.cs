@@ -70,6 +70,7 @@ namespace System.Data.SqlClient
 				else if ((m = Regex.Match(sql, @"^CREATE\s+(?<kind>TABLE|TYPE)\s+(?<name>" + Name + @")\s*(?<type>AS\s+TABLE\s*)?\((?<cols>.*)\)$", Options)).Success
 					&& m.Groups["kind"].Value.Equals("TYPE", StringComparison.OrdinalIgnoreCase) == m.Groups["type"].Success)
 				{
+					// CREATE TABLE name (...), or CREATE TYPE name AS TABLE (...).
 					var objects = m.Groups["type"].Success ? _types : _tables;
 					string key = QualifiedName(m.Groups["name"].Value);
 					if (!_schemas.Contains(key.Split('.')[0]))

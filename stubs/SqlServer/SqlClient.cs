@@ -42,7 +42,7 @@ namespace System.Data.SqlClient
 			return PendingTransaction = new SqlTransaction(this);
 		}
 
-		public void Close()
+		internal void Close()
 		{
 			PendingTransaction?.Rollback();
 			State = ConnectionState.Closed;
@@ -66,7 +66,7 @@ namespace System.Data.SqlClient
 			Connection = connection;
 		}
 
-		public SqlConnection Connection { get; private set; }
+		internal SqlConnection Connection { get; private set; }
 
 		public void Commit()
 		{
@@ -115,8 +115,8 @@ namespace System.Data.SqlClient
 			SqlDbType = dbType;
 		}
 
-		public string ParameterName { get; }
-		public SqlDbType SqlDbType { get; }
+		internal string ParameterName { get; }
+		internal SqlDbType SqlDbType { get; }
 		public object Value { get; set; }
 		public string TypeName { get; set; }
 	}
