@@ -144,18 +144,18 @@ namespace FireForm.Tests
 			return new HashSet<string>(Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0]);
 		}
 
-		[Fact]
-		public void SequentialPrintsOneMovedAndScaledJob()
+		[Theory]
+		[MemberData(nameof(PrintClasses))]
+		public void SequentialPrintsOneMovedAndScaledJob(IPrint print, int formsPerPage)
 		{
-			var print = new Print_1099INT_2026_Backer_FrVwing();
 			var parameters = new PrintParameters
 			{
 				PrintType = PrintParameters.PrintTypeEnum.Sequential,
 				PrePrintedOffset = new PointF(10, 20),
-				PrePrintedSizeOffset = new SizeF(61.2f, 79.2f),
+				PrePrintedSizeOffset = new SizeF(-61.2f, -79.2f),
 			};
 			var before = PrintedBefore();
-			print.Print(Forms.List(1, 2, 3), parameters);
+			((IPhysicalPrint)print).Print(Forms.List(1, 2, 3), parameters);
 			var files = Printed(before, 1);
 
 			Assert.Single(files);
@@ -164,11 +164,13 @@ namespace FireForm.Tests
 			Assert.Equal(3, printed.Count);
 			for (int p = 0; p < 3; p++)
 			{
-				var word = printed[p].GetWords().Single(w => w.Text == "Recipient" + (p + 1)).BoundingBox;
-				var original = unmoved[p].GetWords().Single(w => w.Text == "Recipient" + (p + 1)).BoundingBox;
-				// Scaled by 1.1 (612 + 61.2 wide, 792 + 79.2 high) with the top left corner moved to (10, 20).
-				Assert.Equal(1.1 * original.Left + 10, word.Left, 0.5);
-				Assert.Equal(1.1 * original.Bottom + 792 - 20 - 1.1 * 792, word.Bottom, 0.5);
+				// Original: each page holds one recipient in each of its formsPerPage slots.
+				Assert.Equal(formsPerPage, printed[p].GetWords().Count(w => w.Text == "Recipient" + (p + 1)));
+				var word = printed[p].GetWords().First(w => w.Text == "Recipient" + (p + 1)).BoundingBox;
+				var original = unmoved[p].GetWords().First(w => w.Text == "Recipient" + (p + 1)).BoundingBox;
+				// Scaled by 0.9 (612 - 61.2 wide, 792 - 79.2 high) with the top left corner moved to (10, 20).
+				Assert.Equal(0.9 * original.Left + 10, word.Left, 0.5);
+				Assert.Equal(0.9 * original.Bottom + 792 - 20 - 0.9 * 792, word.Bottom, 0.5);
 			}
 		}
 
@@ -187,6 +189,28 @@ namespace FireForm.Tests
 			Assert.Equal(2, pages.Count);
 			AssertRecipients(pages[0], new[] { 1, 2 });
 			AssertRecipients(pages[1], new[] { 3 });
+		}
+	
+		[Fact]
+		public void AFailedLpIsReportedAndTheFilesAreDeletedAnyway()
+		{
+			string file = Path.GetTempFileName();
+			using (var pdf = File.Create(file))
+			{
+				new Print_1099INT_2026_Backer_FrVwing().PrintToPDF(Forms.List(1), new PrintParameters()).CopyTo(pdf);
+			}
+			// lp then finds no scheduler, and so no destination.
+			Environment.SetEnvironmentVariable("CUPS_SERVER", "/nonexistent/cups.sock");
+			try
+			{
+				var render = new FireFormPDF.Forms2026.R_1099INT_2026.Render(new List<string> { file }, PointF.Empty, SizeF.Empty);
+				Assert.Contains("lp exited with 1", Assert.Throws<Exception>(() => render.PrintPdf()).Message);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("CUPS_SERVER", null);
+			}
+			Assert.False(File.Exists(file));
 		}
 	}
 }
