@@ -52,17 +52,19 @@ namespace FireFormExample
 			var data = (IDatabaseOperations)Activator.CreateInstance(dataType);
 			data.SetConnection(new DatabaseConnection { Connection = sqlConnection });
 			var loaded = forms.Select(f => (object)new _1099_INT { Id = f.Id }).ToList();
-			foreach (var result in new[] { data.Insert(forms.Cast<object>().ToList()), data.Select(loaded) })
+			var result = data.Insert(forms.Cast<object>().ToList());
+			if (result.Success)
 			{
-				if (!result.Success)
-				{
-					Console.Error.WriteLine($"{result.Exception}\n{result.Sql}");
-					return 1;
-				}
+				result = data.Select(loaded);
+			}
+			if (!result.Success)
+			{
+				Console.Error.WriteLine($"{result.Exception}\n{result.Sql}");
+				return 1;
 			}
 			foreach (_1099_INT form in loaded)
 			{
-				Console.WriteLine($"{form.Id}\t{form.RECIPIENTS_first_name_} {form.RECIPIENTS_last_name_}{form.RECIPIENTS_businessname_}\t{form.Interest_income_:0.00}");
+				Console.WriteLine($"{form.Id}\t{string.Join(" ", new[] { form.RECIPIENTS_first_name_, form.RECIPIENTS_last_name_, form.RECIPIENTS_businessname_ }.Where(n => !string.IsNullOrEmpty(n)))}\t{form.Interest_income_:0.00}");
 			}
 
 			Directory.CreateDirectory(args[1]);
