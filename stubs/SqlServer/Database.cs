@@ -167,7 +167,8 @@ namespace System.Data.SqlClient
 				}
 			}
 			table.Rows.AddRange(added);
-			undoLog?.Add(() => table.Rows.RemoveAll(r => added.Contains(r)));
+			var addedRows = new HashSet<object[]>(added);
+			undoLog?.Add(() => table.Rows.RemoveAll(addedRows.Contains));
 			return added.Count;
 		}
 
@@ -214,9 +215,9 @@ namespace System.Data.SqlClient
 		private int Delete(Match m, SqlParameterCollection parameters, List<Action> undoLog)
 		{
 			var join = Joined(m, parameters);
-			var removed = join.Pairs().Select(p => p.Row).Distinct().ToList();
+			var removed = join.Pairs().Select(p => p.Row).ToHashSet();
 			var table = join.Table;
-			table.Rows.RemoveAll(r => removed.Contains(r));
+			table.Rows.RemoveAll(removed.Contains);
 			undoLog?.Add(() => table.Rows.AddRange(removed));
 			return removed.Count;
 		}
