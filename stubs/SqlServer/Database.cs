@@ -304,7 +304,11 @@ namespace System.Data.SqlClient
 				}
 				if (column.Type == typeof(decimal))
 				{
-					return Math.Round(System.Convert.ToDecimal(value, CultureInfo.InvariantCulture), column.Scale, MidpointRounding.AwayFromZero);
+					// Like the server, text takes a point as its only separator: "12,5" is an error, not 125.
+					var amount = value is string digits
+						? decimal.Parse(digits, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture)
+						: System.Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+					return Math.Round(amount, column.Scale, MidpointRounding.AwayFromZero);
 				}
 				var converted = System.Convert.ChangeType(value, column.Type, CultureInfo.InvariantCulture);
 				if (converted is string s && column.Length > 0 && s.Length > column.Length)

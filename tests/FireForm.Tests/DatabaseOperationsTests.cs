@@ -41,6 +41,25 @@ namespace FireForm.Tests
 		}
 
 		[Fact]
+		public void AmountsKeepTheirFractionUnderACommaDecimalCulture()
+		{
+			var culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				var operations = _db.Operations();
+				Assert.True(operations.Insert(Forms.List(1)).Success);
+				var loaded = Forms.Fresh(1);
+				Assert.True(operations.Select(loaded).Success);
+				Assert.Equal(1001.50m, ((_1099_INT)loaded[0]).Interest_income_);
+			}
+			finally
+			{
+				System.Globalization.CultureInfo.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
 		public void InsertOfAThousandOrMoreStoresThemAllInChunks()
 		{
 			var operations = _db.Operations();

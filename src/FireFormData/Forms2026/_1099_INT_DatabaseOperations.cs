@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using System.Globalization;
 using System.Data.SqlClient;
 using System.Data.Common;
 using FireFormInterfaces.Forms2026;
@@ -647,7 +648,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Interest_income_ != null)
 						{
-							row["Interest_income_"] = dataItem.Interest_income_;
+							row["Interest_income_"] = dataItem.Interest_income_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -674,7 +675,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Early_withdrawal_penalty_ != null)
 						{
-							row["Early_withdrawal_penalty_"] = dataItem.Early_withdrawal_penalty_;
+							row["Early_withdrawal_penalty_"] = dataItem.Early_withdrawal_penalty_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -719,7 +720,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Interest_US_Savings_ != null)
 						{
-							row["Interest_US_Savings_"] = dataItem.Interest_US_Savings_;
+							row["Interest_US_Savings_"] = dataItem.Interest_US_Savings_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -738,7 +739,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Federal_tax_withheld_ != null)
 						{
-							row["Federal_tax_withheld_"] = dataItem.Federal_tax_withheld_;
+							row["Federal_tax_withheld_"] = dataItem.Federal_tax_withheld_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -749,7 +750,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Investment_expenses_ != null)
 						{
-							row["Investment_expenses_"] = dataItem.Investment_expenses_;
+							row["Investment_expenses_"] = dataItem.Investment_expenses_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -760,7 +761,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Foreign_tax_paid_ != null)
 						{
-							row["Foreign_tax_paid_"] = dataItem.Foreign_tax_paid_;
+							row["Foreign_tax_paid_"] = dataItem.Foreign_tax_paid_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -783,7 +784,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Tax_exempt_interest_ != null)
 						{
-							row["Tax_exempt_interest_"] = dataItem.Tax_exempt_interest_;
+							row["Tax_exempt_interest_"] = dataItem.Tax_exempt_interest_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -810,7 +811,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Market_discount_ != null)
 						{
-							row["Market_discount_"] = dataItem.Market_discount_;
+							row["Market_discount_"] = dataItem.Market_discount_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -821,7 +822,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Bond_premium_ != null)
 						{
-							row["Bond_premium_"] = dataItem.Bond_premium_;
+							row["Bond_premium_"] = dataItem.Bond_premium_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -832,7 +833,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Bond_treasury_obligations_ != null)
 						{
-							row["Bond_treasury_obligations_"] = dataItem.Bond_treasury_obligations_;
+							row["Bond_treasury_obligations_"] = dataItem.Bond_treasury_obligations_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -843,7 +844,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Bond_tax_exempt_bond_ != null)
 						{
-							row["Bond_tax_exempt_bond_"] = dataItem.Bond_tax_exempt_bond_;
+							row["Bond_tax_exempt_bond_"] = dataItem.Bond_tax_exempt_bond_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -873,7 +874,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.State_tax_withheld_a_ != null)
 						{
-							row["State_tax_withheld_a_"] = dataItem.State_tax_withheld_a_;
+							row["State_tax_withheld_a_"] = dataItem.State_tax_withheld_a_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -892,7 +893,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.State_tax_withheld_b_ != null)
 						{
-							row["State_tax_withheld_b_"] = dataItem.State_tax_withheld_b_;
+							row["State_tax_withheld_b_"] = dataItem.State_tax_withheld_b_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -919,7 +920,7 @@ namespace FireFormData.Forms2026
 					{
 						if(dataItem.Bond_interest_ != null)
 						{
-							row["Bond_interest_"] = dataItem.Bond_interest_;
+							row["Bond_interest_"] = dataItem.Bond_interest_.Value.ToString(CultureInfo.InvariantCulture);
 						}
 						else
 						{
