@@ -37,8 +37,8 @@ namespace FireFormPDF.Forms2026
 		
 		public List<FireFormInterfaces.Forms2026.I_1099_INT> ExtractOperableItems(List<Object> objects)
 		{
-            var I_1099INT = typeof(FireFormInterfaces.Forms2026.I_1099_INT);
-			List<FireFormInterfaces.Forms2026.I_1099_INT> I_1099INTs = objects.Where(q => I_1099INT.IsAssignableFrom(q.GetType())).Select(q => (FireFormInterfaces.Forms2026.I_1099_INT)q).ToList();
+            var targetType = typeof(FireFormInterfaces.Forms2026.I_1099_INT);
+			List<FireFormInterfaces.Forms2026.I_1099_INT> I_1099INTs = objects.Where(q => targetType.IsAssignableFrom(q.GetType())).Select(q => (FireFormInterfaces.Forms2026.I_1099_INT)q).ToList();
             return I_1099INTs;
 		}	
 		public Stream PrintToPDF(List<Object> forms, PrintParameters parameters)
@@ -52,9 +52,9 @@ namespace FireFormPDF.Forms2026
 
 			List<List<FieldData>> dataList = new List<List<FieldData>>();
 			
-			foreach(FireFormInterfaces.Forms2026.I_1099_INT ii_1099INT in I_1099INTs)
+			foreach(FireFormInterfaces.Forms2026.I_1099_INT form in I_1099INTs)
 			{
-				FireFormData.Forms2026._1099_INT idata = ii_1099INT as FireFormData.Forms2026._1099_INT;
+				FireFormData.Forms2026._1099_INT idata = form as FireFormData.Forms2026._1099_INT;
 			
 				List<FieldData> fData = idata.ToFieldData();
 				dataList.Add(fData);
@@ -62,14 +62,14 @@ namespace FireFormPDF.Forms2026
 
 
 
-			List<List<FieldData>> dataList2 = this.FillFormsData(dataList, FireFormPDF.Forms2026.Print_1099INT_2026_Backer_FrVwing.FORMS_PER_PAGE, parameters.FormKind == PrintParameters.FormKindEnum.Original, parameters.DefaultData);
+			List<List<FieldData>> pageDataList = this.FillFormsData(dataList, FireFormPDF.Forms2026.Print_1099INT_2026_Backer_FrVwing.FORMS_PER_PAGE, parameters.FormKind == PrintParameters.FormKindEnum.Original, parameters.DefaultData);
 			var assembly = System.Reflection.Assembly.GetExecutingAssembly();
 			var stream = assembly.GetManifestResourceStream(FireFormPDF.Forms2026.Print_1099INT_2026_Backer_FrVwing.RESOURCE_NAME);
             // Generate the physical PDF file
             FireFormPDF.Forms2026.R_1099INT_2026.Generate generate = new FireFormPDF.Forms2026.R_1099INT_2026.Generate(stream, parameters.IsDraft, parameters.PrintType == PrintParameters.PrintTypeEnum.Sequential);
-            foreach (List<FieldData> randomAccessData in dataList2)
+            foreach (List<FieldData> pageData in pageDataList)
 			{
-				generate.ApplyDataToPage(randomAccessData);
+				generate.ApplyDataToPage(pageData);
 			}
 
             string tempFilePath = Path.GetTempFileName();
@@ -97,9 +97,9 @@ namespace FireFormPDF.Forms2026
 
 			List<List<FieldData>> dataList = new List<List<FieldData>>();
 			
-			foreach(FireFormInterfaces.Forms2026.I_1099_INT ii_1099INT in I_1099INTs)
+			foreach(FireFormInterfaces.Forms2026.I_1099_INT form in I_1099INTs)
 			{
-				FireFormData.Forms2026._1099_INT idata = ii_1099INT as FireFormData.Forms2026._1099_INT;
+				FireFormData.Forms2026._1099_INT idata = form as FireFormData.Forms2026._1099_INT;
 			
 				List<FieldData> fData = idata.ToFieldData();
 				dataList.Add(fData);
@@ -107,14 +107,14 @@ namespace FireFormPDF.Forms2026
 
 
 
-			List<List<FieldData>> dataList2 = this.FillFormsData(dataList, FireFormPDF.Forms2026.Print_1099INT_2026_Backer_FrVwing.FORMS_PER_PAGE, parameters.FormKind == PrintParameters.FormKindEnum.Original, parameters.DefaultData);
+			List<List<FieldData>> pageDataList = this.FillFormsData(dataList, FireFormPDF.Forms2026.Print_1099INT_2026_Backer_FrVwing.FORMS_PER_PAGE, parameters.FormKind == PrintParameters.FormKindEnum.Original, parameters.DefaultData);
 			var assembly = System.Reflection.Assembly.GetExecutingAssembly();
 			var stream = assembly.GetManifestResourceStream(FireFormPDF.Forms2026.Print_1099INT_2026_Backer_FrVwing.RESOURCE_NAME);
             // Generate the physical PDF file
             FireFormPDF.Forms2026.R_1099INT_2026.Generate generate = new FireFormPDF.Forms2026.R_1099INT_2026.Generate(stream, parameters.IsDraft, parameters.PrintType == PrintParameters.PrintTypeEnum.Sequential);
-            foreach (List<FieldData> randomAccessData in dataList2)
+            foreach (List<FieldData> pageData in pageDataList)
 			{
-				generate.ApplyDataToPage(randomAccessData);
+				generate.ApplyDataToPage(pageData);
 			}
 			List<string> tempFiles = generate.SaveToFiles();
 			FireFormPDF.Forms2026.R_1099INT_2026.Render render = new FireFormPDF.Forms2026.R_1099INT_2026.Render(tempFiles, parameters.PrePrintedOffset, parameters.PrePrintedSizeOffset);
