@@ -83,7 +83,6 @@ namespace FireFormData.Forms2026
 			}
 			else
 			{
-				var connStr = _connection.ConnectionString;
 				var threadSafeResults = new System.Collections.Concurrent.ConcurrentBag<DatabaseOperationResult>();
 				// Every chunk uses the same connection and transaction, one after another. If any
 				// chunk fails, the whole insert is reported as failed.

@@ -56,8 +56,7 @@ namespace FireFormPDF.Forms2026
 			{
 				FireFormData.Forms2026._1099_INT idata = form as FireFormData.Forms2026._1099_INT;
 			
-				List<FieldData> fData = idata.ToFieldData();
-				dataList.Add(fData);
+				dataList.Add(idata.ToFieldData());
 			}
 
 
@@ -75,12 +74,12 @@ namespace FireFormPDF.Forms2026
             string tempFilePath = Path.GetTempFileName();
             generate.Save(tempFilePath);
 
-            // 3) Load that file into a MemoryStream
+            // Load that file into a MemoryStream
             byte[] fileBytes = File.ReadAllBytes(tempFilePath);
             var result = new MemoryStream(fileBytes);
             result.Position = 0;
 
-            // 4) (Optional) Clean up the temp file
+            // Clean up the temp file
             File.Delete(tempFilePath);
 
             return result;
@@ -101,8 +100,7 @@ namespace FireFormPDF.Forms2026
 			{
 				FireFormData.Forms2026._1099_INT idata = form as FireFormData.Forms2026._1099_INT;
 			
-				List<FieldData> fData = idata.ToFieldData();
-				dataList.Add(fData);
+				dataList.Add(idata.ToFieldData());
 			}
 
 
